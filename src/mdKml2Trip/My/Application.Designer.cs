@@ -1,0 +1,22 @@
+#pragma warning disable 1591
+
+namespace mdKml2Trip.My {
+    [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "8.0.0.0")]
+    internal partial class MyApplication : global::Microsoft.VisualBasic.ApplicationServices.ConsoleApplicationBase {
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public MyApplication() {
+        }
+    }
+
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "8.0.0.0")]
+    [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+    internal partial class MyComputer : global::Microsoft.VisualBasic.Devices.Computer {
+        [global::System.Diagnostics.DebuggerHiddenAttribute()]
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+        public MyComputer() {
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,20 @@
+namespace mdKml2Trip.My {
+    
+    
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "9.0.0.0")]
+    [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+    internal sealed partial class MySettings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static MySettings defaultInstance = ((MySettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new MySettings())));
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public MySettings() {
+        }
+        
+        public static MySettings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+    }
+}
