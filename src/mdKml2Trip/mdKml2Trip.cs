@@ -1,6 +1,7 @@
 using System;
 using Microsoft.VisualBasic;
 using System.IO;
+using System.Globalization;
 using Microsoft.VisualBasic.FileIO;
 
 namespace mdKml2Trip
@@ -38,12 +39,12 @@ namespace mdKml2Trip
 					t = 0;
 					// Names before the first Placemark belong to the document and are skipped; the
 					// first name becomes the title line.
-					n = Src.IndexOf("<name>",Src.IndexOf("<Placemark>"));
+					n = Src.IndexOf("<Placemark>");
 					while(n >= 0)
 						{
 							// Src is cut past each name so the next IndexOf search starts after
 							// the current placemark.
-							Src = Src.Substring(n + 6).Trim();
+							Src = Src.Substring(Src.IndexOf("<name>",n) + 6).Trim();
 							tName = Src.Substring(0,Src.IndexOf("</name>"));
 							Src = Src.Substring(Src.IndexOf("<coordinates>") + 13).Trim();
 							tLongitude = Src.Substring(0,Src.IndexOf(","));
@@ -53,11 +54,11 @@ namespace mdKml2Trip
 							x = (int) Math.Round(Conversion.Fix(Conversion.Val(tLongitude))) ;
 							if(Conversion.Val(tLongitude) >= 0)
 								{
-									tLongitude = string.Format("E{0:000}{1:00.000}", Math.Abs(x),60 * Math.Abs(Conversion.Val(tLongitude) - x)) ;
+									tLongitude = string.Format(CultureInfo.InvariantCulture, "E{0:000}{1:00.000}", Math.Abs(x),60 * Math.Abs(Conversion.Val(tLongitude) - x)) ;
                                 }
 							else
 								{
-                                    tLongitude = string.Format("W{0:000}{1:00.000}", Math.Abs(x),60 * Math.Abs(Conversion.Val(tLongitude) - x)) ;
+                                    tLongitude = string.Format(CultureInfo.InvariantCulture, "W{0:000}{1:00.000}", Math.Abs(x),60 * Math.Abs(Conversion.Val(tLongitude) - x)) ;
                                 }
 							
 							// Val stops at the first non-numeric character, so the text after the
@@ -67,17 +68,17 @@ namespace mdKml2Trip
 							x = (int) Math.Round(Conversion.Fix(Conversion.Val(tYatitude))) ;
 							if(Conversion.Val(tYatitude) >= 0)
 								{
-									tYatitude = string.Format("N{0:00}{1:00.000}", Math.Abs(x), 60 * Math.Abs(Conversion.Val(tYatitude) - x)) ;
+									tYatitude = string.Format(CultureInfo.InvariantCulture, "N{0:00}{1:00.000}", Math.Abs(x), 60 * Math.Abs(Conversion.Val(tYatitude) - x)) ;
                                 }
 							else
 								{
-									tYatitude = string.Format("S{0:00}{1:00.000}", Math.Abs(x), 60 * Math.Abs(Conversion.Val(tYatitude) - x)) ;
+									tYatitude = string.Format(CultureInfo.InvariantCulture, "S{0:00}{1:00.000}", Math.Abs(x), 60 * Math.Abs(Conversion.Val(tYatitude) - x)) ;
 								}
 							
 							t = t + 1;
 							TripPath.WriteLine("GGLE,," + Strings.Format(t,"000") + "," + tYatitude + "," + tLongitude + "," + tName);
 							
-							n = Src.IndexOf("<name>");
+							n = Src.IndexOf("<Placemark>");
 						}
 					
 					TripPath.Close();
