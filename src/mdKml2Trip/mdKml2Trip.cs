@@ -33,7 +33,8 @@ namespace mdKml2Trip
                     // Drops the "kml" extension, keeping the dot, and writes the route file beside
                     // the source.
                     TripPath = File.CreateText(aFile.Substring(0,aFile.Length-3) + "trip");
-
+				try
+					{
                     n = Src.IndexOf("<name>") + 6;
 					TripPath.WriteLine(Src.Substring(n,Src.IndexOf("<",n) - n));
 					t = 0;
@@ -81,7 +82,11 @@ namespace mdKml2Trip
 							n = Src.IndexOf("<Placemark>");
 						}
 					
+					}
+				finally
+					{
 					TripPath.Close();
+					}
 				}
 		}
 	}
