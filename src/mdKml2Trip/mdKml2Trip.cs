@@ -16,7 +16,7 @@ namespace mdKml2Trip
 			int t;
 			string Src;
 			string tLongitude;
-			string tYatitude;
+			string tLatitude;
 			string tName;
 			StreamReader MyFile;
 			StreamWriter TripPath;
@@ -64,20 +64,20 @@ namespace mdKml2Trip
 							
 							// Val stops at the first non-numeric character, so the text after the
 							// comma still parses as latitude even with altitude or tags following.
-							tYatitude = Src.Substring(Src.IndexOf(",") + 1);
+							tLatitude = Src.Substring(Src.IndexOf(",") + 1);
 							
-							x = (int) Math.Round(Conversion.Fix(Conversion.Val(tYatitude))) ;
-							if(Conversion.Val(tYatitude) >= 0)
+							x = (int) Math.Round(Conversion.Fix(Conversion.Val(tLatitude))) ;
+							if(Conversion.Val(tLatitude) >= 0)
 								{
-									tYatitude = string.Format(CultureInfo.InvariantCulture, "N{0:00}{1:00.000}", Math.Abs(x), 60 * Math.Abs(Conversion.Val(tYatitude) - x)) ;
+									tLatitude = string.Format(CultureInfo.InvariantCulture, "N{0:00}{1:00.000}", Math.Abs(x), 60 * Math.Abs(Conversion.Val(tLatitude) - x)) ;
                                 }
 							else
 								{
-									tYatitude = string.Format(CultureInfo.InvariantCulture, "S{0:00}{1:00.000}", Math.Abs(x), 60 * Math.Abs(Conversion.Val(tYatitude) - x)) ;
+									tLatitude = string.Format(CultureInfo.InvariantCulture, "S{0:00}{1:00.000}", Math.Abs(x), 60 * Math.Abs(Conversion.Val(tLatitude) - x)) ;
 								}
 							
 							t = t + 1;
-							TripPath.WriteLine("GGLE,," + Strings.Format(t,"000") + "," + tYatitude + "," + tLongitude + "," + tName);
+							TripPath.WriteLine("GGLE,," + Strings.Format(t,"000") + "," + tLatitude + "," + tLongitude + "," + tName);
 							
 							n = Src.IndexOf("<Placemark>");
 						}
