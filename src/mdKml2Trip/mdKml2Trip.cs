@@ -19,7 +19,7 @@ namespace mdKml2Trip
 			string tLatitude;
 			string tName;
 			StreamReader MyFile;
-			StreamWriter TripPath;
+			StreamWriter TripFile;
 			string aFile;
             var cDir = Directory.GetCurrentDirectory();
             var foundFiles = Microsoft.VisualBasic.FileIO.FileSystem.GetFiles(cDir, Microsoft.VisualBasic.FileIO.SearchOption.SearchAllSubDirectories, "*.kml") ;
@@ -32,11 +32,11 @@ namespace mdKml2Trip
 
                     // Drops the "kml" extension, keeping the dot, and writes the route file beside
                     // the source.
-                    TripPath = File.CreateText(aFile.Substring(0,aFile.Length-3) + "trip");
+                    TripFile = File.CreateText(aFile.Substring(0,aFile.Length-3) + "trip");
 				try
 					{
                     n = Src.IndexOf("<name>") + 6;
-					TripPath.WriteLine(Src.Substring(n,Src.IndexOf("<",n) - n));
+					TripFile.WriteLine(Src.Substring(n,Src.IndexOf("<",n) - n));
 					t = 0;
 					// Names before the first Placemark belong to the document and are skipped; the
 					// first name becomes the title line.
@@ -77,7 +77,7 @@ namespace mdKml2Trip
 								}
 							
 							t = t + 1;
-							TripPath.WriteLine("GGLE,," + Strings.Format(t,"000") + "," + tLatitude + "," + tLongitude + "," + tName);
+							TripFile.WriteLine("GGLE,," + Strings.Format(t,"000") + "," + tLatitude + "," + tLongitude + "," + tName);
 							
 							n = Src.IndexOf("<Placemark>");
 						}
@@ -85,7 +85,7 @@ namespace mdKml2Trip
 					}
 				finally
 					{
-					TripPath.Close();
+					TripFile.Close();
 					}
 				}
 		}
