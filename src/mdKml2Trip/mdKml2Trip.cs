@@ -20,12 +20,10 @@ namespace mdKml2Trip
 			string tName;
 			StreamReader MyFile;
 			StreamWriter TripFile;
-			string aFile;
             var cDir = Directory.GetCurrentDirectory();
             var foundFiles = Microsoft.VisualBasic.FileIO.FileSystem.GetFiles(cDir, Microsoft.VisualBasic.FileIO.SearchOption.SearchAllSubDirectories, "*.kml") ;
-            foreach (string currentFile in foundFiles)
+            foreach (string aFile in foundFiles)
 				{
-					aFile = currentFile;
 					MyFile = File.OpenText(aFile);
 					Src = MyFile.ReadToEnd();
 					MyFile.Close();
