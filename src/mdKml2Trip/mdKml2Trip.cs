@@ -50,7 +50,7 @@ namespace mdKml2Trip
 							
 							// Fix truncates toward zero, so x keeps the sign and the minutes come
 							// from the absolute fraction; e.g. -3.5 gives x=-3 and W003 30.000.
-							x = (int) Math.Round(Conversion.Fix(Conversion.Val(tLongitude))) ;
+							x = (int) Conversion.Fix(Conversion.Val(tLongitude)) ;
 							if(Conversion.Val(tLongitude) >= 0)
 								{
 									tLongitude = string.Format(CultureInfo.InvariantCulture, "E{0:000}{1:00.000}", Math.Abs(x),60 * Math.Abs(Conversion.Val(tLongitude) - x)) ;
@@ -64,7 +64,7 @@ namespace mdKml2Trip
 							// comma still parses as latitude even with altitude or tags following.
 							tLatitude = Src.Substring(Src.IndexOf(",") + 1);
 							
-							x = (int) Math.Round(Conversion.Fix(Conversion.Val(tLatitude))) ;
+							x = (int) Conversion.Fix(Conversion.Val(tLatitude)) ;
 							if(Conversion.Val(tLatitude) >= 0)
 								{
 									tLatitude = string.Format(CultureInfo.InvariantCulture, "N{0:00}{1:00.000}", Math.Abs(x), 60 * Math.Abs(Conversion.Val(tLatitude) - x)) ;
